@@ -58,7 +58,10 @@ namespace WatchDog
 		void OnLoad(object sender, EventArgs e)
 		{
 			if (!Program.m_Config.Load(Application.StartupPath + "/WatchDog2.ini"))
+			{
 				Application.Exit();
+				return;
+			}
 			Program.m_Log.Reset("startup");
 			
 			Left			= Program.m_Config.m_WinPosLeft;
