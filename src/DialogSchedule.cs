@@ -43,7 +43,7 @@ namespace WatchDog
 
 			PickTime.Format = DateTimePickerFormat.Time;
 			PickTime.ShowUpDown = true;
-			PickDate.MinDate = DateTime.Now;
+			PickDate.MinDate = DateTime.Today;
 		}
 
 		private void butCancel_onClick(object sender, EventArgs e)
