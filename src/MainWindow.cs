@@ -13,6 +13,7 @@ namespace WatchDog
 		private delegate void  InvokeDelegate();
 		
 		private bool      m_bIgnoreChanges = false;
+		private bool      m_bRestoring = false;
 		private Thread    m_Worker = null;
 		private bool      m_bRunWorker = false;
 		private bool	  m_bServerStartAnimToggle = false;
@@ -663,7 +664,10 @@ namespace WatchDog
 			}
 			else if (WindowState == FormWindowState.Minimized)
 			{
+				// Mono raises Resize, still minimized, while the window is shown again.
+				m_bRestoring = true;
 				Show();
+				m_bRestoring = false;
 				WindowState = FormWindowState.Normal;
 			}
 		}
@@ -673,7 +677,7 @@ namespace WatchDog
 		/// </summary>
 		void OnMainWindow_Resize(object sender, EventArgs e)
 		{
-			if (WindowState == FormWindowState.Minimized)
+			if (WindowState == FormWindowState.Minimized && !m_bRestoring)
 				Hide();
 		}
 		
