@@ -161,6 +161,11 @@ namespace WatchDog
 		
 		public void OnNotify_ServerStarting(int idxMission)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { OnNotify_ServerStarting(idxMission); });
+				return;
+			}
 			ToggleButtonServerStart(false);
 			m_bServerStartAnimToggle = false;
 			m_bServerStartAnimMission = idxMission;
@@ -176,6 +181,11 @@ namespace WatchDog
 		/// </summary>
 		public void OnNotify_ServerStartFailed(int idxMission)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { OnNotify_ServerStartFailed(idxMission); });
+				return;
+			}
 			TimerServerStartAnim.Enabled = false;
 			TrayNotifyIcon.Icon = Properties.Resources.WatchDogIcon_BgFF0;
 			HighlightMissionStarting(idxMission, false);
@@ -187,6 +197,11 @@ namespace WatchDog
 		
 		public void OnNotify_ServerStarted(int idxMission)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { OnNotify_ServerStarted(idxMission); });
+				return;
+			}
 			TimerServerStartAnim.Enabled = false;
 			TrayNotifyIcon.Icon = Properties.Resources.WatchDogIcon_BgFF0;
 			HighlightMissionStarting(idxMission, false);
@@ -201,6 +216,11 @@ namespace WatchDog
 		/// </summary>
 		public void OnNotify_ServerRunning(bool bToggle)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { OnNotify_ServerRunning(bToggle); });
+				return;
+			}
 			ToggleButtonServerStop(bToggle && !Program.m_bWatchDogActive);
 			ToggleButtonServerStart(!bToggle && !Program.m_bWatchDogActive);
 			ToggleButtonWatchDogNextMission(bToggle && Program.m_bWatchDogActive);
@@ -210,6 +230,11 @@ namespace WatchDog
 		
 		public void OnNotify_ServerStopping()
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { OnNotify_ServerStopping(); });
+				return;
+			}
 			ToggleButtonServerStop(false);
 			UpdateTrayIconInfo();
 			UpdateStatusText();
@@ -217,6 +242,11 @@ namespace WatchDog
 		
 		public void OnNotify_ServerStopped()
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { OnNotify_ServerStopped(); });
+				return;
+			}
 			ToggleButtonServerStart(!Program.m_bWatchDogActive);
 			UpdateTrayIconInfo();
 			UpdateStatusText();
@@ -230,6 +260,11 @@ namespace WatchDog
 		/// </summary>
 		public void OnNotify_WatchDogActive(bool bToggle)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { OnNotify_WatchDogActive(bToggle); });
+				return;
+			}
 			butProcessStartWatchDog.Enabled = !bToggle;
 			butProcessStopWatchDog.Enabled  = bToggle;
 			butProcessWatchDogNextMission.Enabled = false;
@@ -437,6 +472,11 @@ namespace WatchDog
 		/// </summary>
 		public void SetMissionNext(int idx, bool bIsNext)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { SetMissionNext(idx, bIsNext); });
+				return;
+			}
 			if ((idx < 0) || (idx >= listViewMissions.Items.Count))
 				return;
 			UpdateMissionItemStatus(idx);
@@ -448,6 +488,11 @@ namespace WatchDog
 	
 		public void SetMissionRunning(int idx, bool bIsRunning)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { SetMissionRunning(idx, bIsRunning); });
+				return;
+			}
 			if ((idx < 0) || (idx >= listViewMissions.Items.Count))
 				return;
 			UpdateRunningMissionItem(idx, bIsRunning);
