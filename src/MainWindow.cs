@@ -137,6 +137,8 @@ namespace WatchDog
 		void OnMainWindow_Closing(object sender, FormClosingEventArgs e)
 		{
 			m_bRunWorker = false;
+			// Under Mono a tray balloon still shown at exit ends the process with an error.
+			TrayNotifyIcon.Visible = false;
 			
 			Program.m_Config.m_WinPosLeft = Left;
 			Program.m_Config.m_WinPosTop  = Top;
