@@ -42,8 +42,8 @@ namespace WatchDog.Tests
 		}
 
 		/// <summary>
-		/// WatchDog2.ini for this userdoc and the stand-in; sSettings adds lines to [SERVER] and
-		/// may bring sections of its own.
+		/// WatchDog2.ini for this userdoc and the stand-in; sSettings adds lines to [SERVER] (a key
+		/// given again wins) and may bring sections of its own.
 		/// </summary>
 		public void WriteIni(string sSettings = "", string sMissions = "mis0=N,missions/a.mis\nmis1=A,missions/b.mis\nmis2=A,missions/c.mis")
 		{
@@ -105,6 +105,7 @@ namespace WatchDog.Tests
 			}
 			foreach (Process Proc in StandIns())
 				Proc.Kill();
+			Directory.Delete(m_sUserdoc, true);
 		}
 
 		//-----------------------
@@ -142,14 +143,14 @@ namespace WatchDog.Tests
 		}
 
 		/// <summary>
-		/// The modal MessageBox (MessageBoxForm), file dialog (DialogForm) or other dialog that the
-		/// program shows.
+		/// The form of that type which the program shows: a MessageBox (MessageBoxForm), a file
+		/// dialog (DialogForm), a tray balloon (BalloonWindow) or a dialog of its own.
 		/// </summary>
-		public static Form OpenForm(string sDialogType)
+		public static Form OpenForm(string sFormType)
 		{
-			Form Dialog = null;
-			Assert.True(WaitFor(() => null != (Dialog = Get(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == sDialogType && f.Visible)))), sDialogType + " shown; open: " + Get(() => string.Join(",", Application.OpenForms.Cast<Form>().Select(f => f.GetType().Name + ":" + f.Text))));
-			return Dialog;
+			Form Found = null;
+			Assert.True(WaitFor(() => null != (Found = Get(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == sFormType && f.Visible)))), sFormType + " shown");
+			return Found;
 		}
 
 		/// <summary>

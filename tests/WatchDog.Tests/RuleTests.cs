@@ -150,6 +150,7 @@ namespace WatchDog.Tests
 			Assert.Contains("Server failed to start!", Get(() => Balloon.Text));
 			Assert.Empty(StandIns());
 			Assert.Contains("*** Stop Server ***", Log());
+			Assert.DoesNotContain("Starting battle ...", Log());
 			Assert.Equal("OFF", ServerText());
 			Assert.False(Running(0));
 			Assert.Equal("Next", Status(0));
