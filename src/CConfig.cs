@@ -176,8 +176,8 @@ namespace WatchDog
 			selectUserDoc.FilterIndex = 1;
 			if (selectUserDoc.ShowDialog() == DialogResult.OK)
 			{
-				// A trailing backslash is added to match the convention of m_sUserdocPath.
-				m_sUserdocPath = Path.GetDirectoryName(selectUserDoc.FileName) + "\\";
+				// A trailing directory separator is added to match the convention of m_sUserdocPath.
+				m_sUserdocPath = Path.GetDirectoryName(selectUserDoc.FileName) + Path.DirectorySeparatorChar;
 				return true;
 			}
 			else

@@ -511,8 +511,8 @@ namespace WatchDog
 		
 		
 		/// <summary>
-		/// Clones are stored because the original items would still belong to the list while being
-		/// reassigned. The selection moves with the item from idx1 to idx2.
+		/// The items themselves are taken out and inserted at each other's index, so that their
+		/// sub-items are drawn in their new rows. The selection moves with the item from idx1 to idx2.
 		/// </summary>
 		public void SwapMissionListViewItem(int idx1, int idx2)
 		{
@@ -522,10 +522,13 @@ namespace WatchDog
 				return;
 			listViewMissions.BeginUpdate();
 			// do the swap
-			ListViewItem t1 = (ListViewItem)listViewMissions.Items[idx1].Clone();
-			ListViewItem t2 = (ListViewItem)listViewMissions.Items[idx2].Clone();
-			listViewMissions.Items[idx1] = t2;
-			listViewMissions.Items[idx2] = t1;
+			int iLow = Math.Min(idx1, idx2), iHigh = Math.Max(idx1, idx2);
+			ListViewItem tLow = listViewMissions.Items[iLow];
+			ListViewItem tHigh = listViewMissions.Items[iHigh];
+			listViewMissions.Items.RemoveAt(iHigh);
+			listViewMissions.Items.RemoveAt(iLow);
+			listViewMissions.Items.Insert(iLow, tHigh);
+			listViewMissions.Items.Insert(iHigh, tLow);
 			listViewMissions.SelectedIndices.Remove(idx1);
 			listViewMissions.SelectedIndices.Add(idx2);
 			listViewMissions.EndUpdate();

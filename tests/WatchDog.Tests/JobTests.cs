@@ -38,6 +38,10 @@ namespace WatchDog.Tests
 			Assert.Equal(3, Program.m_Missions.m_List.Count);
 
 			Select(2); Click("butMissionUp");                 // a N, c, b
+			ListView List = Ctl<ListView>("listViewMissions");
+			Assert.Equal(new[] { "c", "b" }, Get(() => new[] { List.Items[1].SubItems[1].Text, List.Items[2].SubItems[1].Text }));
+			Assert.All(new[] { 0, 1, 2 }, i => Assert.Equal(Get(() => List.Items[i].Bounds.Top), Get(() => List.Items[i].SubItems[1].Bounds.Top)));
+			Assert.Equal(new[] { 1 }, Get(() => List.SelectedIndices.Cast<int>().ToArray()));
 			Select(2); Click("butMissionSetNext");            // a, c, b N
 			Select(0); Click("butMissionToggleOnRoster");     // a off, c, b N
 			Assert.Equal("On Roster", Get(() => Ctl<Button>("butMissionToggleOnRoster").Text));
