@@ -89,10 +89,7 @@ namespace WatchDog
                     // if connection refused try again
                     if (ex.SocketErrorCode == SocketError.ConnectionRefused)
                     {
-                        // Only refused attempts use up the countdown. Other socket errors and
-                        // other exceptions are logged and retried without decrementing it, so the
-                        // loop keeps going while they persist.
-                        iCountdown--;
+                        // the server may not be listening yet
                     }
                     else
                     {
@@ -104,7 +101,9 @@ namespace WatchDog
                     Program.m_Log.Add(0, "FAIL: connect to server, " + ex.Message);
                 }
 
-                // Pumping messages keeps the window responsive between tries. With 10 refused
+                // Every failed attempt, refused or not, uses up the countdown.
+                iCountdown--;
+                // Pumping messages keeps the window responsive between tries. With 10 failed
                 // attempts and a 1000 ms sleep, Connect gives up after about 10 seconds.
                 System.Windows.Forms.Application.DoEvents();
                 System.Threading.Thread.Sleep(1000);
@@ -298,10 +297,9 @@ namespace WatchDog
 
                 return true;
             }
-            catch (SocketException ex)
+            catch (System.IO.IOException ex)
             {
-                // Only SocketException is caught here; a write timeout surfaces as an IOException
-                // and is not handled in this method.
+                // A failed or timed-out write surfaces as an IOException.
                 GenericError(ex.Message);
                 return false;
             }

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -155,6 +159,27 @@ namespace WatchDog.Tests
 			Assert.False(Running(0));
 			Assert.Equal("Next", Status(0));
 			Assert.True(Get(() => Ctl<Button>("butProcessStartServer").Enabled));
+		}
+
+		[Fact]
+		public void ComServer_SendToDroppedConnectionFails_ConnectGivesUpOnOtherErrors()
+		{
+			WriteIni();
+			Start();
+			TcpListener Listener = new TcpListener(IPAddress.Loopback, m_iPort);
+			Listener.Start();
+			CComServer Com = new CComServer();
+			TcpClient Peer = Listener.AcceptTcpClient();
+			Peer.LingerState = new LingerOption(true, 0);
+			Peer.Close();
+			Listener.Stop();
+			Thread.Sleep(300);
+
+			Assert.False(Com.SendExpect("battle start\n", "Battle begins!", 2));
+
+			Task<bool> Again = Task.Run(() => Com.Connect());    // on a closed client
+			Assert.True(Again.Wait(20000), "Connect gave up");
+			Assert.False(Again.Result);
 		}
 
 		[Fact]
