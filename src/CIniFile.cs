@@ -103,7 +103,7 @@ namespace WatchDog
 			{
 				// FileMode.Open throws if the file does not exist, so callers of Load must ensure
 				// it is there.
-				stream = File.Open(m_sPathFile, FileMode.Open);
+				stream = File.Open(m_sPathFile, FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
 			}
 			using (StreamReader file = new StreamReader(stream, m_Encoding))
 			{
@@ -520,13 +520,12 @@ namespace WatchDog
 		private int FindSectionLine(string section)
 		{
 			string line;
-			string sect = "[" + section + "]";
 			for (int i = 0; i < m_aLines.Count; i++)
 			{
-				line = (string)m_aLines[i];
-				// This is an exact text comparison, so a header written as "[ SERVER ]" is not
-				// found here even though parsing accepted it.
-				if (sect.Equals(line))
+				line = Clamp((string)m_aLines[i]);
+				// The header is read as parsing reads it, so "[ SERVER ]" and an indented header
+				// are found too.
+				if (line != null && IsSection(line) && section.Equals(Clamp(line.Substring(1, line.Length - 1 - 1))))
 				{
 					return i;
 				}
@@ -553,7 +552,7 @@ namespace WatchDog
 				{
 					iEndOfSection = i + 1;
 				}
-				if (IsSection((string)m_aLines[i]))
+				if (IsSection(((string)m_aLines[i]).Trim()))
 				{
 					return iEndOfSection;
 				}
@@ -1041,19 +1040,20 @@ namespace WatchDog
 		//-------------
 		// SAVEFILE
 		//-------------
-		public void SaveFile()
+		public bool SaveFile()
 		{
-			SaveFile(m_sPathFile);
-			// IOException is swallowed, so a failed write still clears the changed flag and is not
-			// reported.
-			m_bChanged = false;
+			// A failed write (IOException) returns false and leaves the changed flag set.
+			bool bSaved = SaveFile(m_sPathFile);
+			if (bSaved)
+				m_bChanged = false;
+			return bSaved;
 		}
 
 
 		//-------------
 		// SAVEFILE
 		//-------------
-		public void SaveFile(string _fileName)
+		public bool SaveFile(string _fileName)
 		{
 			try
 			{
@@ -1071,7 +1071,9 @@ namespace WatchDog
 			}
 			catch (IOException)
 			{
+				return false;
 			}
+			return true;
 		}
 
 

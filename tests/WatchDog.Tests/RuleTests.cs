@@ -63,6 +63,20 @@ namespace WatchDog.Tests
 			Assert.False(Ini.ExistSubject("B"));
 			Ini.DeleteSection("A");
 			Assert.Equal(new[] { "", "[C]", "c1=1" }, Ini.GetLines().Cast<string>());
+
+			// Spaced and indented headers, in a file that another program holds open.
+			sFile = WriteFile("s.ini", "[ A ]\na1=1\na2=2\n  [B]\nb1=1\n[C]\nc1=1\n");
+			using (new FileStream(sFile, FileMode.Open, FileAccess.ReadWrite, FileShare.ReadWrite))
+				Ini.Load(sFile);
+			Ini.DeleteValue("A", "a1");
+			Ini.Set("B", "b2", 2);
+			Ini.DeleteSection("A");
+			Assert.Equal(new[] { "  [B]", "b1=1", "b2=2", "[C]", "c1=1" }, Ini.GetLines().Cast<string>());
+
+			// A write that fails leaves the changes unsaved.
+			using (new FileStream(sFile, FileMode.Open, FileAccess.Read, FileShare.Read))
+				Ini.SaveFile();
+			Assert.True(Ini.IsChanged());
 		}
 
 		[Fact]
