@@ -260,6 +260,7 @@ namespace WatchDog
 				if (!File.Exists(Program.m_Config.m_sUserdocPath + mis.m_sMisFile))
 				{
 					m_List.RemoveAt(i);
+					Program.m_MainWindow.DeleteMission(i);
 				}
 				else if (iNext == -1 && mis.m_bNext)
 				{

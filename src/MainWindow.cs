@@ -451,6 +451,11 @@ namespace WatchDog
 		
 		public void DeleteMission(int idx)
 		{
+			if (InvokeRequired)
+			{
+				BeginInvoke((MethodInvoker)delegate() { DeleteMission(idx); });
+				return;
+			}
 			if ((idx < 0) || (idx >= listViewMissions.Items.Count))
 				return;
 			

@@ -113,6 +113,8 @@ namespace WatchDog.Tests
 			Assert.Equal(new[] { "2099-01-02 03:04", "Off roster", "Next" }, new[] { Status(0), Status(1), Status(2) });
 
 			File.Delete(m_sUserdoc + "missions/c.mis");
+			Ui(() => Program.m_Missions.GetNextMissionIndex());    // as Start Server does
+			Assert.Equal(new[] { "a", "b" }, Get(() => Ctl<ListView>("listViewMissions").Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text).ToArray()));
 			Exit();
 
 			Assert.Contains("[MISSIONS]\nmis0=N,2099-01-02-03-04,missions/a.mis\nmis1=D,missions/b.mis\n", Ini().Replace("\r", ""));
