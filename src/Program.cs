@@ -95,11 +95,9 @@ namespace WatchDog {
 		}
 
 		public static void RestartServer() {
-			// When nothing runs, this starts the server and still queues a restart task right
-			// after the start task.
+			// When nothing runs, this only starts the server.
 			if (!m_bServerRunning) StartServer();
-
-			m_MainWindow.m_WorkerTasks.Enqueue(new MainWindow.WorkerTask("RestartServer", null));
+			else m_MainWindow.m_WorkerTasks.Enqueue(new MainWindow.WorkerTask("RestartServer", null));
 		}
 
 		//-----------------------------------------------------------------------------

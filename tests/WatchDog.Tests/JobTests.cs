@@ -3,6 +3,7 @@ using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -144,6 +145,12 @@ namespace WatchDog.Tests
 		{
 			WriteIni();
 			Start();
+			// Asked while nothing runs, it only starts the server.
+			Ui(() => Program.RestartServer());
+			Assert.True(WaitFor(() => ServerText() == "ON" && Running(0)));
+			Thread.Sleep(2000);
+			Assert.DoesNotContain("*** Stop Server ***", Log());
+
 			Click("butProcessStartWatchDog");
 			Assert.True(WaitFor(() => ServerText() == "ON" && Running(0) && Get(() => Ctl<Button>("butProcessWatchDogNextMission").Enabled)));
 
