@@ -200,7 +200,7 @@ namespace WatchDog
 			m_sIniFile = sIniFile;
 
 			CIniFile iniFile = new CIniFile();
-			iniFile.Load(m_sIniFile, System.Text.Encoding.ASCII);
+			iniFile.Load(m_sIniFile, System.Text.Encoding.UTF8);
 
 			// Default documents location, used only when [SERVER] UserdocPath is missing from the
 			// INI.
@@ -292,7 +292,7 @@ namespace WatchDog
 			File.Delete(m_sIniFile);
 
 			CIniFile iniFile = new CIniFile();
-			iniFile.Create(m_sIniFile, System.Text.Encoding.ASCII);
+			iniFile.Create(m_sIniFile, System.Text.Encoding.UTF8);
 
 			iniFile.Set("WATCHDOG", "LastAddMissionPath", m_sLastAddMissionPath);
 			iniFile.Set("WATCHDOG", "GuiLogLevel", m_iGuiLogLevel);
@@ -406,7 +406,7 @@ namespace WatchDog
 
 			// Read Console-Section
 			CIniFile myConfsIni = new CIniFile();
-			// confs.ini is read as UTF-8, while Watchdog's own INI uses ASCII.
+			// confs.ini is read as UTF-8, as Watchdog's own INI is.
 			myConfsIni.Load(m_sUserdocPath + "confs.ini", System.Text.Encoding.UTF8);
 
 			// The port number is stored under the key "IP" in [Console].
@@ -438,7 +438,7 @@ namespace WatchDog
 			catch (Exception)
 			{
 				// Bad path or no path.
-				m_sLastAddMissionPath = "";
+				sPath = "";
 			}
 			return sPath;
 		}

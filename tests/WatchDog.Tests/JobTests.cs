@@ -172,7 +172,7 @@ namespace WatchDog.Tests
 				Ctl<RadioButton>("radioButServerInfo_no").Checked = true;
 				Ctl<TextBox>("textBoxSettingsLauncherParams").Text = m_sUserdoc + " -quiet";
 				Ctl<TextBox>("textBoxSettingsServerCommands").Text = "cmd one\r\n\r\ncmd two\r\n";
-				Ctl<TextBox>("valCfgExecBeforeLaunchParams").Text = "marker";
+				Ctl<TextBox>("valCfgExecBeforeLaunchParams").Text = "marker-é";
 				Ctl<NumericUpDown>("valCfgSecToWaitFor_MissLoad").Value = 90;
 				Ctl<NumericUpDown>("valCfgSecToWaitFor_BattleStart").Value = 30;
 				Ctl<NumericUpDown>("valCfgSecToWaitFor_ServerCommand").Value = 15;
@@ -182,7 +182,7 @@ namespace WatchDog.Tests
 
 			string sIni = Ini().Replace("\r", "");
 			foreach (string s in new[] { "GuiLogLevel=3", "AddMissionName=0", "launcher64Params=" + m_sUserdoc + " -quiet", "cmd0=cmd one\ncmd1=cmd two\n",
-				"DoExecBeforeLaunch=1", "ExecBeforeLaunchParams=marker", "MissLoad=90", "BattleStart=30", "ServerCommand=15" })
+				"DoExecBeforeLaunch=1", "ExecBeforeLaunchParams=marker-é", "MissLoad=90", "BattleStart=30", "ServerCommand=15" })
 				Assert.Contains(s, sIni);
 
 			Start();
@@ -191,7 +191,7 @@ namespace WatchDog.Tests
 			Assert.Equal(m_sUserdoc + " -quiet", Get(() => Ctl<TextBox>("textBoxSettingsLauncherParams").Text));
 			Assert.Equal("cmd one\r\ncmd two\r\n", Get(() => Ctl<TextBox>("textBoxSettingsServerCommands").Text));
 			Assert.True(Get(() => Ctl<CheckBox>("chkCfgExecBeforeLaunch").Checked));
-			Assert.Equal("marker", Get(() => Ctl<TextBox>("valCfgExecBeforeLaunchParams").Text));
+			Assert.Equal("marker-é", Get(() => Ctl<TextBox>("valCfgExecBeforeLaunchParams").Text));
 			Assert.Equal(new decimal[] { 90, 30, 15 }, Get(() => new[] { "MissLoad", "BattleStart", "ServerCommand" }.Select(s => Ctl<NumericUpDown>("valCfgSecToWaitFor_" + s).Value).ToArray()));
 		}
 
