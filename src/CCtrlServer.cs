@@ -28,6 +28,7 @@ namespace WatchDog
             {
                 Process ExecBeforeLaunchProcess = Process.Start(StartupInfo);
                 ExecBeforeLaunchProcess.WaitForExit();
+                ExecBeforeLaunchProcess.Dispose();
                 Program.m_Log.Add(1, "done");
             }
             catch (Exception ex)
@@ -46,17 +47,20 @@ namespace WatchDog
             // Get throws on a bad index before anything is launched, outside the try.
             CMission Mission = Program.m_Missions.Get(idxMission);
             CComServer ComServer = null;
+            Process Launcher64Process = null;
 
 			UpdateConfsIni(Mission);
-            ExecBeforeLaunch();
+            if (!ExecBeforeLaunch())
+                return false;
 
 			Program.m_Log.Add(0, "*** Start Server ***");
 			Program.m_Log.Add(1, "Starting ...");
 
 			try
 			{
-				Process Launcher64Process = Process.Start(StartupInfo);
+				Launcher64Process = Process.Start(StartupInfo);
 				Launcher64Process.PriorityClass = ProcessPriorityClass.High;				
+				Launcher64Process.Dispose();
 				// Keeps the UI responsive and gives the launcher a second before connecting to its
 				// console.
 				Application.DoEvents();
@@ -105,6 +109,10 @@ namespace WatchDog
 				if (ComServer != null)
 				{
 					ComServer.Disconnect();
+				}
+				if (Launcher64Process != null)
+				{
+					StopServer();
 				}
 				return false;
 			}
@@ -213,8 +221,11 @@ namespace WatchDog
 				catch (Exception)
 				{
 				}
-				Proc.Close();
-				Proc.Dispose();
+				finally
+				{
+					Proc.Close();
+					Proc.Dispose();
+				}
 			}
 
 			System.GC.Collect();

@@ -633,6 +633,7 @@ namespace WatchDog
 			{
 				UpdateMissionItemStatus(idx);
 			}
+			dlg.Dispose();
 		}
 		
 		
