@@ -68,12 +68,11 @@ namespace WatchDog
         {
             // Config.m_iConsolePort from \userdoc\confs.ini
             // Server should be running on localhost
-            CConfig myConfig = new CConfig();
 
             // no more tries
             int iCountdown = 10;
-            // The port comes from the global Program.m_Config, not from the local myConfig created
-            // above. UpdateConsolePort must have run on the global instance first.
+            // The port comes from the global Program.m_Config; UpdateConsolePort must have run on
+            // it first.
             Program.m_Log.Add(5, "Connecting to server on port " + Program.m_Config.m_iConsolePort.ToString());
             while (iCountdown > 0)
             {
@@ -319,7 +318,6 @@ namespace WatchDog
             // A single read returns at most 2048 bytes. Longer replies arrive over several calls,
             // which is why SendExpect accumulates them.
             byte[] RecBuffer = new byte[2048];
-            string Response = "";
 
             // Check connection
             if (!CheckIfConnected())
@@ -328,18 +326,16 @@ namespace WatchDog
 
             try
             {
-#pragma warning disable 0420
                 // Timeout
                 NwStream.ReadTimeout = ReadTimeOut;
 
                 System.Windows.Forms.Application.DoEvents();
                 // Read returns 0 when the peer has closed. That falls through to GenericError
                 // below and returns null.
-                int junk = NwStream.Read(RecBuffer, 0, RecBuffer.Length);
-#pragma warning restore 0420
+                int iBytesRead = NwStream.Read(RecBuffer, 0, RecBuffer.Length);
 
-                if (junk > 0)
-                    return Response + System.Text.Encoding.ASCII.GetString(RecBuffer).Substring(0, junk);
+                if (iBytesRead > 0)
+                    return System.Text.Encoding.ASCII.GetString(RecBuffer).Substring(0, iBytesRead);
             }
             catch (System.IO.IOException ex)
             {
@@ -385,25 +381,25 @@ namespace WatchDog
 
             // return values appear async to the command so let's access
             // the succeful retval several times
-            int iTenms = iSecsToWait;
+            int iReadsLeft = iSecsToWait;
 
 
             // The loop ends when the expected text appears, on a null read, or after iSecsToWait -
             // 1 empty reads.
-            while (iTenms > 1)
+            while (iReadsLeft > 1)
             {
                 // Each read may block for the full wait, e.g. 20 s with the default.
-                string sMissionOut = ReceiveText(iSecsToWait * 1000);
-                if (sMissionOut == null)
+                string sReply = ReceiveText(iSecsToWait * 1000);
+                if (sReply == null)
                     return false;
 
-                if (sMissionOut == "")
-                    iTenms--;
+                if (sReply == "")
+                    iReadsLeft--;
                 else
                 {
                     // Replies are appended so an expected string split across two reads still
                     // matches.
-                    sData += sMissionOut;
+                    sData += sReply;
                     // sData holds everything received since the command was sent, so text produced
                     // before the reply can also match.
                     if (sData.Contains(sRetExpected))
@@ -425,8 +421,6 @@ namespace WatchDog
         {
             string sData = "";
 
-            CConfig myConfig = new CConfig();
-
             // Check connection
             if (!IsConnected())
             {
@@ -436,23 +430,23 @@ namespace WatchDog
 
             // return values appear async to the command so let's access
             // the succeful retval several times
-            int iTenms = iSecsToWait;
+            int iReadsLeft = iSecsToWait;
 
             SendText(sCommand, 10000);
 
-            while (iTenms > 1)
+            while (iReadsLeft > 1)
             {
                 // Unlike SendExpect, each read here waits a fixed 10000 ms regardless of
                 // iSecsToWait.
-                string sMissionOut = ReceiveText(10000);
-                if (sMissionOut == null)
+                string sReply = ReceiveText(10000);
+                if (sReply == null)
                     return false;
 
-                if (sMissionOut == "")
-                    iTenms--;
+                if (sReply == "")
+                    iReadsLeft--;
                 else
                 {
-                    sData += sMissionOut;
+                    sData += sReply;
 
                     // Succeeds as soon as either string appears in the accumulated text.
                     if (sData.Contains(sRetExpect1) || sData.Contains(sRetExpect2))
