@@ -250,7 +250,7 @@ namespace WatchDog
 			}
 
 			// false keeps parsing from rewriting m_aLines, which already holds this line.
-			return (AddValue(section, sLeft, sRight, false));
+			return AddValue(section, sLeft, sRight, false);
 		}
 	
 		#endregion
@@ -284,7 +284,7 @@ namespace WatchDog
 		//-----------------------
 		public void Set(string sectionName, string varName, int value)
 		{
-			SetValue(sectionName, varName, (Convert.ToString(value, CultureInfo.InvariantCulture)));
+			SetValue(sectionName, varName, Convert.ToString(value, CultureInfo.InvariantCulture));
 		}
 
 
@@ -293,7 +293,7 @@ namespace WatchDog
 		//-----------------------
 		public void SetL(string sectionName, string varName, long value)
 		{
-			SetValue(sectionName, varName, (Convert.ToString(value, CultureInfo.InvariantCulture)));
+			SetValue(sectionName, varName, Convert.ToString(value, CultureInfo.InvariantCulture));
 		}
 
 
@@ -332,9 +332,9 @@ namespace WatchDog
 				return false;
 			}
 
-			string sAkt = Clamp(variable);
+			string sClampedVariable = Clamp(variable);
 
-			if (sAkt == null)
+			if (sClampedVariable == null)
 			{
 				return false;
 			}
@@ -357,19 +357,19 @@ namespace WatchDog
 
 
 			bool isFindingValue = true;
-			string newValue;
+			string sStoredVariable;
 			string newVariable = null;
 			int iVar;
 
 			for (int i = 0; i < variables.Count; i++)
 			{
-				newValue = (string)variables[i];
+				sStoredVariable = (string)variables[i];
 				// The match ignores surrounding whitespace, and the stored spelling is reused so
 				// the existing line is found and replaced.
-				if (StrEquals(newValue, sAkt))
+				if (StrEquals(sStoredVariable, sClampedVariable))
 				{
 					isFindingValue = false;
-					newVariable = newValue;
+					newVariable = sStoredVariable;
 					break;
 				}
 			}
@@ -412,7 +412,7 @@ namespace WatchDog
 		//-----------------------
 		private bool IsSection(string line)
 		{
-			return (line.StartsWith("[") && line.EndsWith("]")) ? true : false;
+			return line.StartsWith("[") && line.EndsWith("]");
 		}
 
 
@@ -948,7 +948,7 @@ namespace WatchDog
 		{
 			// Any nonzero integer is true. Text such as "true" is not an integer, so it yields the
 			// default.
-			return (Get(sect, var, (def ? 1 : 0)) != 0) ? true : false;
+			return Get(sect, var, def ? 1 : 0) != 0;
 		}
 
 		#endregion
@@ -1053,14 +1053,11 @@ namespace WatchDog
 		//-------------
 		// SAVEFILE
 		//-------------
-		public bool SaveFile(string _fileName)
+		public bool SaveFile(string sPathFile)
 		{
 			try
 			{
-				StreamWriter sw = null;
-
-				sw = new StreamWriter(_fileName, false, m_Encoding);
-				using (sw)
+				using (StreamWriter sw = new StreamWriter(sPathFile, false, m_Encoding))
 				{
 					for (int i = 0; i < m_aLines.Count; i++)
 					{
