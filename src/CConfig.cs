@@ -146,15 +146,15 @@ namespace WatchDog
 
         public bool ConfigureExecBeforeLaunch()
         {
-            OpenFileDialog selectioFile = new OpenFileDialog();
+            OpenFileDialog selectExecBeforeLaunch = new OpenFileDialog();
 
-            selectioFile.Filter = "Executables|*.bat;*.cmd;*.exe|All files (*.*)|*.*";
-            selectioFile.InitialDirectory = GetValidPathOrEmpty(m_sExecBeforeLaunch);
+            selectExecBeforeLaunch.Filter = "Executables|*.bat;*.cmd;*.exe|All files (*.*)|*.*";
+            selectExecBeforeLaunch.InitialDirectory = GetValidPathOrEmpty(m_sExecBeforeLaunch);
 
-            selectioFile.FilterIndex = 1;
-            if (selectioFile.ShowDialog() == DialogResult.OK)
+            selectExecBeforeLaunch.FilterIndex = 1;
+            if (selectExecBeforeLaunch.ShowDialog() == DialogResult.OK)
             {
-                m_sExecBeforeLaunch = selectioFile.FileName;
+                m_sExecBeforeLaunch = selectExecBeforeLaunch.FileName;
                 return true;
             }
             else
@@ -433,7 +433,7 @@ namespace WatchDog
 			{
 				// GetDirectoryName throws on invalid path characters and returns null for null
 				// input. In both cases the dialog gets no usable initial folder.
-				sPath = System.IO.Path.GetDirectoryName(sPath);
+				sPath = Path.GetDirectoryName(sPath);
 			}
 			catch (Exception)
 			{

@@ -209,7 +209,7 @@ namespace WatchDog
 					// Group 3 is empty when no time is given, so parsing fails and the mission
 					// stays unscheduled. A parsed time still passes through the setter's past-time
 					// check.
-					if (DateTime.TryParseExact(m.Groups[3].Value, "yyyy-MM-dd-HH-mm", CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.None, out dt))
+					if (DateTime.TryParseExact(m.Groups[3].Value, "yyyy-MM-dd-HH-mm", CultureInfo.InvariantCulture, DateTimeStyles.None, out dt))
 					{
 						mis.m_dtStartAt = dt;
 					}

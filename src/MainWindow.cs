@@ -17,7 +17,7 @@ namespace WatchDog
 		private Thread    m_Worker = null;
 		private bool      m_bRunWorker = false;
 		private bool	  m_bServerStartAnimToggle = false;
-		private int       m_bServerStartAnimMission = -1;
+		private int       m_idxServerStartAnimMission = -1;
 		
 		public  class WorkerTask
 		{
@@ -170,7 +170,7 @@ namespace WatchDog
 			}
 			ToggleButtonServerStart(false);
 			m_bServerStartAnimToggle = false;
-			m_bServerStartAnimMission = idxMission;
+			m_idxServerStartAnimMission = idxMission;
 			TimerServerStartAnim.Interval = 500;
 			TimerServerStartAnim.Enabled = true;
 			UpdateTrayIconInfo(0);
@@ -745,11 +745,11 @@ namespace WatchDog
 		{
 			m_bServerStartAnimToggle = !m_bServerStartAnimToggle;
 			if (m_bServerStartAnimToggle) {
-				HighlightMissionStarting(m_bServerStartAnimMission, true);
+				HighlightMissionStarting(m_idxServerStartAnimMission, true);
 				TrayNotifyIcon.Icon = Properties.Resources.WatchDogIcon_BgFFF;
 			} else {
 				TrayNotifyIcon.Icon = Properties.Resources.WatchDogIcon_BgFF0;
-				HighlightMissionStarting(m_bServerStartAnimMission, false);
+				HighlightMissionStarting(m_idxServerStartAnimMission, false);
 			}
 		}
 		

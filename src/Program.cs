@@ -28,7 +28,7 @@ namespace WatchDog {
 			// config work.
 			using (Mutex AppMutex = new Mutex(true, "MyApplicationName", out bAppCreated)) {
 				if (!bAppCreated) {
-					MessageBox.Show("" + m_sAppName + " is already running.\nPlease check your system tray.", m_sAppName + " " + m_sAppVersion, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					MessageBox.Show(m_sAppName + " is already running.\nPlease check your system tray.", m_sAppName + " " + m_sAppVersion, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 					return;
 				}
 
