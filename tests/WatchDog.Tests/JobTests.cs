@@ -10,7 +10,7 @@ using Xunit;
 namespace WatchDog.Tests
 {
 	//-----------------------------------------------------------------------------
-	// One test for each job of ../shared/JOBS.md, run through the program's window.
+	// One test for each of the program's jobs, run through its window.
 	//-----------------------------------------------------------------------------
 	public class JobTests : CApp
 	{
